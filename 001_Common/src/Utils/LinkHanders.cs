@@ -1,0 +1,19 @@
+using System.Diagnostics;
+using System.Windows;
+
+namespace Common.Utils
+{
+    public class LinkHanders
+    {
+        public static void StartQQTalk()
+        {
+            var url = "tencent://message/?uin=123456789&amp;Site=Sample Studio&amp;Menu=yes";
+            Process.Start("iexplore.exe", url);
+        }
+
+        public static void OpenURL(string url)
+        {
+            Process.Start("iexplore.exe", url);
+        }
+    }
+}
