@@ -15,6 +15,13 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 
 dotnet build "$root/VideoConverterTool.slnx" -nologo -v q
+
+# The vendor's web service: a stand-in on this machine, reached as the proxy of every HTTP request.
+vendor_port=${VENDOR_PORT:-18080}
+mono "$root/stubs/VendorService/bin/Debug/net48/VendorService.exe" "$vendor_port" &
+started+=($!)
+for _ in $(seq 50); do (exec 3<>"/dev/tcp/127.0.0.1/$vendor_port") 2>/dev/null && break; sleep 0.2; done
+export http_proxy=http://127.0.0.1:$vendor_port
 if [ "${1:-}" = test ]; then
   dotnet test "$root/VideoConverterTool.slnx" --no-build -nologo
 else
