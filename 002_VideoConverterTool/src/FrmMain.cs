@@ -390,13 +390,13 @@ namespace VideoConverterTool
                 // 待转换 may be removed.
                 if (btnStartConvert.Enabled)
                 {
-                    dgvList.Rows.Remove(dgvList.Rows[e.RowIndex]);
+                    filelist.RemoveAt(e.RowIndex);
                 }
                 else
                 {
                     if (dgvList.Rows[e.RowIndex].Cells["ConvertStatus"].Value.ToString() == "待转换")
                     {
-                        dgvList.Rows.Remove(dgvList.Rows[e.RowIndex]);
+                        filelist.RemoveAt(e.RowIndex);
                     }
                     else
                     {
