@@ -21,12 +21,14 @@ namespace VideoConverterTool.Tests
         }
 
         [Fact]
-        public void UnregisteredCopyKeepsTheRegisterLink()
+        public void RegistrationCheckTakesTheMachineCodeAndKeepsTheRegisterLink()
         {
             using (var form = new FrmMain())
             {
                 form.Show();
                 form.ChangeToReged();
+                Assert.False(string.IsNullOrEmpty(MachineInfo.MachineCode));
+                Assert.Equal(MachineCodeHelper.GetMachineCode(), MachineInfo.MachineCode);
                 Assert.False(MachineInfo.IsReg);
                 Assert.True(FrmMainTests.Field<LinkLabel>(form, "lbUnreg").Visible);
                 Assert.DoesNotContain("已注册", form.Text);
