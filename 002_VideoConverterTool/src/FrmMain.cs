@@ -52,9 +52,10 @@ namespace VideoConverterTool
             // dgvList_CellClick checks.
             btnStartConvert.Enabled = false;
             CreateOutputPathIfNotExist();
-            foreach (DataGridViewRow dgr in dgvList.Rows)
+            // By index, so that removing a waiting row during the batch doesn't end it.
+            for (int i = 0; i < dgvList.Rows.Count; i++)
             {
-                ConvertVideo(dgr);
+                ConvertVideo(dgvList.Rows[i]);
             }
             btnStartConvert.Enabled = true;
         }

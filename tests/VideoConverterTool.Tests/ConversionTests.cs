@@ -85,11 +85,17 @@ namespace VideoConverterTool.Tests
             File.WriteAllText(text, "not a video");
             var videoRow = Queue(video);
             var textRow = Queue(text);
+            Queue(Touch());
             FrmMainTests.Field<TextBox>(form, "tbOutputPath").Text = folder + "\\";
 
             // As btnStartConvert_Click does behind the trial check: a worker thread, while this one pumps.
             var worker = new System.Threading.Thread(() => FrmMainTests.Call(form, "RunCompressProcess"));
             worker.Start();
+            while ((string)videoRow.Cells["ConvertStatus"].Value == "待转换")
+            {
+                Application.DoEvents();
+            }
+            Click(2, dgvList.Columns["DeleteRow"].Index);
             while (!worker.Join(20))
             {
                 Application.DoEvents();
@@ -100,6 +106,7 @@ namespace VideoConverterTool.Tests
             Assert.NotEqual("-", videoRow.Cells["ConvertedSize"].Value);
             Assert.True(File.Exists(Path.Combine(folder, "clip.mp4")));
             Assert.Equal("转换失败", textRow.Cells["ConvertStatus"].Value);
+            Assert.Equal(2, dgvList.Rows.Count);
         }
 
         [Fact]
