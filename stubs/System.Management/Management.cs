@@ -41,15 +41,16 @@ namespace System.Management
             foreach (var line in File.ReadLines("/proc/cpuinfo").TakeWhile(l => l.Trim().Length > 0))
             {
                 var parts = line.Split(new[] { ':' }, 2);
+                var key = parts[0].Trim();
                 var value = parts.Length == 2 ? parts[1].Trim() : "";
                 int number;
                 if (value.StartsWith("0x"))
                 {
-                    fields[parts[0].Trim()] = Convert.ToInt32(value, 16);
+                    fields[key] = Convert.ToInt32(value, 16);
                 }
                 else if (int.TryParse(value, out number))
                 {
-                    fields[parts[0].Trim()] = number;
+                    fields[key] = number;
                 }
             }
             if (fields.ContainsKey("cpu family"))

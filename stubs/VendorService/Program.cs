@@ -27,14 +27,7 @@ namespace VendorService
                 try
                 {
                     var body = Answer(context.Request, context.Response, price);
-                    if (body == null)
-                    {
-                        context.Response.StatusCode = 404;
-                    }
-                    else
-                    {
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                    }
+                    context.Response.OutputStream.Write(body, 0, body.Length);
                 }
                 catch (Exception ex)
                 {
@@ -64,7 +57,12 @@ namespace VendorService
                 default:
                     var picture = request.Url.Host == "zentarel.example" && request.Url.AbsolutePath.StartsWith("/pic/")
                         && request.Url.AbsolutePath.EndsWith(".jpg");
-                    return picture ? BlankPicture() : null;
+                    if (picture)
+                    {
+                        return BlankPicture();
+                    }
+                    response.StatusCode = 404;
+                    return new byte[0];
             }
         }
 

@@ -95,7 +95,7 @@ namespace VideoConverterTool.Tests
             {
                 Application.DoEvents();
             }
-            Click(2, dgvList.Columns["DeleteRow"].Index);
+            ClickRemove(2);
             while (!worker.Join(20))
             {
                 Application.DoEvents();
@@ -133,21 +133,21 @@ namespace VideoConverterTool.Tests
             Assert.EndsWith(".3gp\"", parameters);
         }
 
-        private void Click(int row, int column)
+        private void ClickRemove(int row)
         {
+            var column = dgvList.Columns["DeleteRow"].Index;
             FrmMainTests.Call(form, "dgvList_CellClick", dgvList, new DataGridViewCellEventArgs(column, row));
         }
 
         [Fact]
         public void RemoveTakesAnyRowWhenIdleAndOnlyWaitingRowsDuringABatch()
         {
-            var deleteColumn = dgvList.Columns["DeleteRow"].Index;
             Queue(Touch(), "已完成");
             Queue(Touch());
-            Click(0, deleteColumn);
+            ClickRemove(0);
             Assert.Equal("待转换", dgvList.Rows[0].Cells["ConvertStatus"].Value);
             FrmMainTests.Field<Button>(form, "btnStartConvert").Enabled = false;
-            Click(0, deleteColumn);
+            ClickRemove(0);
             Assert.Equal(0, dgvList.Rows.Count);
         }
 
