@@ -50,14 +50,14 @@ namespace VideoConverterTool
         {
             // While a batch runs, the disabled button also serves as the "busy" flag that
             // dgvList_CellClick checks.
-            btnStartConvert.Enabled = false;
+            Invoke(new Action(() => btnStartConvert.Enabled = false));
             CreateOutputPathIfNotExist();
             // By index, so that removing a waiting row during the batch doesn't end it.
             for (int i = 0; i < dgvList.Rows.Count; i++)
             {
                 ConvertVideo(dgvList.Rows[i]);
             }
-            btnStartConvert.Enabled = true;
+            Invoke(new Action(() => btnStartConvert.Enabled = true));
         }
 
         private void ConvertVideo(DataGridViewRow dgr)
@@ -69,7 +69,7 @@ namespace VideoConverterTool
                 // _currentRow must be set before ffmpeg starts, because OnDataReceived writes
                 // progress into this row.
                 _currentRow = dgr;
-                _currentRow.Cells["ConvertStatus"].Value = "正在转换";
+                Invoke(new Action(() => _currentRow.Cells["ConvertStatus"].Value = "正在转换"));
 
                 string CMDParam = BuildParameters();
                 Process VideoProcess = new Process
@@ -96,12 +96,15 @@ namespace VideoConverterTool
                 // run that reported no progress is therefore marked as failed.
                 if (_currentRow.Cells["ConvertedSize"].Value.ToString() == "-")
                 {
-                    _currentRow.Cells["ConvertStatus"].Value = "转换失败";
+                    Invoke(new Action(() => _currentRow.Cells["ConvertStatus"].Value = "转换失败"));
                 }
                 else
                 {
-                    _currentRow.Cells["ConvertProcess"].Value = "100%";
-                    _currentRow.Cells["ConvertStatus"].Value = "已完成";
+                    Invoke(new Action(() =>
+                    {
+                        _currentRow.Cells["ConvertProcess"].Value = "100%";
+                        _currentRow.Cells["ConvertStatus"].Value = "已完成";
+                    }));
                 }
                  
                 WebApi.PostInfoLog($"FrmMain-Compress-{CMDParam}"+ $"-{_currentRow.Cells["OriginalSize"].Value}" + $"-{_currentRow.Cells["ConvertedSize"].Value}" + $"-{_currentRow.Cells["ConvertStatus"].Value}", 1, (int)EnmErrorLogSoftType.Converter);
@@ -112,32 +115,43 @@ namespace VideoConverterTool
         {
             if (!string.IsNullOrEmpty(e.Data))
             {
-                // ffmpeg indents the "Duration:" line, so a real match is found past index 0. The
-                // 8 characters taken keep hh:mm:ss and drop the fraction, e.g. "00:01:53.76" gives
-                // "00:01:53", which is 113 seconds.
-                if (e.Data.IndexOf("Duration: ") > 0)
+                try
                 {
-                    //Duration: 00:01:53.76, start: 0.000000, bitrate: 2669 kb/s  
+                    // ffmpeg indents the "Duration:" line, so a real match is found past index 0. The
+                    // 8 characters taken keep hh:mm:ss and drop the fraction, e.g. "00:01:53.76" gives
+                    // "00:01:53", which is 113 seconds.
+                    if (e.Data.IndexOf("Duration: ") > 0)
+                    {
+                        //Duration: 00:01:53.76, start: 0.000000, bitrate: 2669 kb/s  
 
-                    string duration = e.Data.Substring(e.Data.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00".Length);
-                    _currentVideoTotalSecond = GetVideoSecond(duration);
+                        string duration = e.Data.Substring(e.Data.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00".Length);
+                        _currentVideoTotalSecond = GetVideoSecond(duration);
 
+                    }
+                    // Progress is computed only once a duration is known, so the division below never
+                    // divides by zero.
+                    if (e.Data.IndexOf("time=") > 0 && _currentVideoTotalSecond > 0)
+                    {
+                        //time=00:00:59.33 bitrate=2045.3kbits/s   
+
+                        string timeConverted = e.Data.Substring(e.Data.IndexOf("time=") + "time=".Length, "00:00:00".Length);
+                        // For example, time=00:00:59 against 113 seconds gives 59/113, shown as
+                        // "52.21%".
+                        double percent = (double)GetVideoSecond(timeConverted) / _currentVideoTotalSecond;
+                        // This reads the 8 characters after "size=" as kilobytes. Convert.ToInt64
+                        // accepts the space padding, so "    1024" gives 1024 * 1024 = 1048576 bytes.
+                        long oSize = Convert.ToInt64(e.Data.Substring(e.Data.IndexOf("size=") + "size=".Length, 8)) * 1024;
+                        Invoke(new Action(() =>
+                        {
+                            _currentRow.Cells["ConvertedSize"].Value = FileHelper.CountSize(oSize);
+                            _currentRow.Cells["ConvertProcess"].Value = $"{(percent * 100):0.00}%";
+                        }));
+                    }
                 }
-                // Progress is computed only once a duration is known, so the division below never
-                // divides by zero.
-                if (e.Data.IndexOf("time=") > 0 && _currentVideoTotalSecond > 0)
+                catch (Exception)
                 {
-                    //time=00:00:59.33 bitrate=2045.3kbits/s   
-
-                    string timeConverted = e.Data.Substring(e.Data.IndexOf("time=") + "time=".Length, "00:00:00".Length);
-                    // For example, time=00:00:59 against 113 seconds gives 59/113, shown as
-                    // "52.21%".
-                    double percent = (double)GetVideoSecond(timeConverted) / _currentVideoTotalSecond;
-                    // This reads the 8 characters after "size=" as kilobytes. Convert.ToInt64
-                    // accepts the space padding, so "    1024" gives 1024 * 1024 = 1048576 bytes.
-                    long oSize = Convert.ToInt64(e.Data.Substring(e.Data.IndexOf("size=") + "size=".Length, 8)) * 1024;
-                    _currentRow.Cells["ConvertedSize"].Value = FileHelper.CountSize(oSize);
-                    _currentRow.Cells["ConvertProcess"].Value = $"{(percent * 100):0.00}%";
+                    // A line whose duration, time or size is not a number, such as "N/A", is
+                    // skipped.
                 }
             }
         }
@@ -345,12 +359,15 @@ namespace VideoConverterTool
                 MachineInfo.IsReg = WebApi.CheckReg(1, (int)EnmErrorLogSoftType.Compressor);
                 if (MachineInfo.IsReg)
                 {
-                    this.Text += "-已注册";
-                    lbUnreg.Visible = false;
+                    Invoke(new Action(() =>
+                    {
+                        this.Text += "-已注册";
+                        lbUnreg.Visible = false;
+                    }));
                 }
                 else
                 {
-                    lbUnreg.Visible = true;
+                    Invoke(new Action(() => lbUnreg.Visible = true));
                 }
             }
             catch (Exception ex)

@@ -50,9 +50,6 @@ namespace VendorService
                     return Gb2312($"注册码最新优惠价：{price}元！");
                 case "www.vendor.example/VideoConverterStatusApi.asp":
                     Console.WriteLine($"report: func={query["func"]} error={query["error"]} isReg={query["isReg"]} mCode={query["mCode"]}");
-                    // The program never reads this answer; under Mono only a 204 frees the connection
-                    // of an unread response, so later requests don't wait for one.
-                    response.StatusCode = 204;
                     return new byte[0];
                 default:
                     var picture = request.Url.Host == "zentarel.example" && request.Url.AbsolutePath.StartsWith("/pic/")

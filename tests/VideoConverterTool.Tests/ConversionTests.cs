@@ -17,10 +17,9 @@ namespace VideoConverterTool.Tests
 
         public ConversionTests()
         {
-            // Else the form's context would take the completions of its async web reports, which
-            // xunit waits for once the test has ended, while no message loop runs.
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            form = new FrmMain();
+            // As under .NET's debugger: a control touched off its own thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            form = FrmMainTests.NewForm();
             form.Show();
             dgvList = FrmMainTests.Field<DataGridView>(form, "dgvList");
             Directory.CreateDirectory(folder);
@@ -29,6 +28,7 @@ namespace VideoConverterTool.Tests
         public void Dispose()
         {
             MachineInfo.IsReg = false;
+            Control.CheckForIllegalCrossThreadCalls = false;
             form.Dispose();
             Directory.Delete(folder, true);
             // Under Linux, CreateOutputPathIfNotExist takes the trailing backslash as part of the name.
@@ -74,6 +74,25 @@ namespace VideoConverterTool.Tests
             FrmMainTests.Call(form, "OnDataReceived", null, args);
         }
 
+        // Runs action on a thread of its own, as the program's worker threads do, while this thread
+        // pumps the messages it invokes and then calls whilePumping. Gives back what action threw.
+        private static Exception OnWorkerThread(Action action, Action whilePumping = null)
+        {
+            Exception error = null;
+            var worker = new System.Threading.Thread(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+            });
+            worker.Start();
+            while (!worker.Join(20))
+            {
+                Application.DoEvents();
+                whilePumping?.Invoke();
+            }
+            return error;
+        }
+
         [Fact]
         public void ConvertsVideosAndMarksOtherFilesFailed()
         {
@@ -88,18 +107,17 @@ namespace VideoConverterTool.Tests
             Queue(Touch());
             FrmMainTests.Field<TextBox>(form, "tbOutputPath").Text = folder + "\\";
 
-            // As btnStartConvert_Click does behind the trial check: a worker thread, while this one pumps.
-            var worker = new System.Threading.Thread(() => FrmMainTests.Call(form, "RunCompressProcess"));
-            worker.Start();
-            while ((string)videoRow.Cells["ConvertStatus"].Value == "待转换")
+            // As btnStartConvert_Click does behind the trial check. The last row, still waiting, is
+            // removed once the batch has begun.
+            var removed = false;
+            Assert.Null(OnWorkerThread(() => FrmMainTests.Call(form, "RunCompressProcess"), () =>
             {
-                Application.DoEvents();
-            }
-            ClickRemove(2);
-            while (!worker.Join(20))
-            {
-                Application.DoEvents();
-            }
+                if (!removed && (string)videoRow.Cells["ConvertStatus"].Value != "待转换")
+                {
+                    ClickRemove(2);
+                    removed = true;
+                }
+            }));
 
             Assert.Equal("已完成", videoRow.Cells["ConvertStatus"].Value);
             Assert.Equal("100%", videoRow.Cells["ConvertProcess"].Value);
@@ -113,8 +131,14 @@ namespace VideoConverterTool.Tests
         public void ProgressLinesGivePercentAndSize()
         {
             SetCurrentRow(Queue(Touch()));
-            Receive("  Duration: 00:01:40.00, start: 0.000000, bitrate: 2669 kb/s");
-            Receive("frame=  100 fps=0.0 q=-1.0 size=    1024kB time=00:00:50.00 bitrate=1000.0kbits/s");
+            // ffmpeg's output reaches OnDataReceived on a thread-pool thread.
+            Assert.Null(OnWorkerThread(() =>
+            {
+                Receive("  Duration: N/A, start: 0.000000, bitrate: N/A");
+                Receive("  Duration: 00:01:40.00, start: 0.000000, bitrate: 2669 kb/s");
+                Receive("frame=    0 fps=0.0 q=0.0 size=       0kB time=N/A bitrate=N/A speed=N/A");
+                Receive("frame=  100 fps=0.0 q=-1.0 size=    1024kB time=00:00:50.00 bitrate=1000.0kbits/s");
+            }));
             Assert.Equal("50.00%", dgvList.Rows[0].Cells["ConvertProcess"].Value);
             Assert.Equal("1.00 M", dgvList.Rows[0].Cells["ConvertedSize"].Value);
         }

@@ -21,10 +21,18 @@ namespace VideoConverterTool.Tests
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
+        // Without a WinForms context on the test thread: no message loop runs there, so the
+        // completions of the form's web reports would wait, and with them their connections.
+        internal static FrmMain NewForm()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            return new FrmMain();
+        }
+
         [Fact]
         public void MainWindowShowsTitleFormatsAndOutputFolder()
         {
-            using (var form = new FrmMain())
+            using (var form = NewForm())
             {
                 Assert.Equal("视频转MP4工具V8.8.1", form.Text);
                 var cbExtension = Field<ComboBox>(form, "cbExtension");
@@ -39,7 +47,7 @@ namespace VideoConverterTool.Tests
         [Fact]
         public void RowHeaderShowsTheRowNumber()
         {
-            using (var form = new FrmMain())
+            using (var form = NewForm())
             using (var bitmap = new Bitmap(200, 30))
             using (var graphics = Graphics.FromImage(bitmap))
             {

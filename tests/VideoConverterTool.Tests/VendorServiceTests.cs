@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Common.Models;
 using Common.Utils;
@@ -15,6 +17,17 @@ namespace VideoConverterTool.Tests
         }
 
         [Fact]
+        public void ReportsLeaveNoConnectionBusy()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                WebApi.PostInfoLog("VendorServiceTests");
+                WebApi.PostErrorLog("VendorServiceTests", "error");
+            }
+            Assert.True(Task.Run(() => WebApi.GetPrice()).Wait(TimeSpan.FromSeconds(20)));
+        }
+
+        [Fact]
         public void PriceSentenceIsDecodedFromGb2312()
         {
             Assert.Matches(@"^注册码最新优惠价：\d+元！$", WebApi.GetPrice());
@@ -23,7 +36,7 @@ namespace VideoConverterTool.Tests
         [Fact]
         public void RegistrationCheckTakesTheMachineCodeAndKeepsTheRegisterLink()
         {
-            using (var form = new FrmMain())
+            using (var form = FrmMainTests.NewForm())
             {
                 form.Show();
                 form.ChangeToReged();

@@ -7,7 +7,7 @@ namespace Common.Utils
     {
         public static void StartQQTalk()
         {
-            var url = "tencent://message/?uin=123456789&amp;Site=Sample Studio&amp;Menu=yes";
+            var url = "tencent://message/?uin=123456789&Site=Sample Studio&Menu=yes";
             Process.Start("iexplore.exe", url);
         }
 

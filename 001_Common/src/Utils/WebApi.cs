@@ -16,8 +16,8 @@ namespace Common.Utils
                 var uri =
                     new Uri(string.Format("{0}VideoConverterStatusApi.asp?OSVersion={1}&productCode={2}&Version={3}&isReg={4}&mCode={5}&func={6}",
                         ServerIp, OsInfo.GetOSystem(), productCode, version, MachineInfo.IsReg,
-                        MachineInfo.MachineCode, func));
-                webClient.OpenReadAsync(uri);
+                        MachineInfo.MachineCode, Uri.EscapeDataString(func)));
+                webClient.DownloadDataAsync(uri);
             }
         }
 
@@ -27,8 +27,8 @@ namespace Common.Utils
             {
                 var uri =
                     new Uri(string.Format("{0}VideoConverterStatusApi.asp?OSVersion={1}&productCode={2}&Version={3}&isReg={4}&mCode={5}&func={6}&error={7}",
-                        ServerIp, OsInfo.GetOSystem(), productCode, version, MachineInfo.IsReg, MachineInfo.MachineCode, func, error));
-                webClient.OpenReadAsync(uri);
+                        ServerIp, OsInfo.GetOSystem(), productCode, version, MachineInfo.IsReg, MachineInfo.MachineCode, Uri.EscapeDataString(func), Uri.EscapeDataString(error)));
+                webClient.DownloadDataAsync(uri);
             }
         }
 
