@@ -109,13 +109,11 @@ namespace VideoConverterTool.Tests
 
             // As btnStartConvert_Click does behind the trial check. The last row, still waiting, is
             // removed once the batch has begun.
-            var removed = false;
             Assert.Null(OnWorkerThread(() => FrmMainTests.Call(form, "RunCompressProcess"), () =>
             {
-                if (!removed && (string)videoRow.Cells["ConvertStatus"].Value != "待转换")
+                if (dgvList.Rows.Count == 3 && (string)videoRow.Cells["ConvertStatus"].Value != "待转换")
                 {
                     ClickRemove(2);
-                    removed = true;
                 }
             }));
 
