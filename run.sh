@@ -27,13 +27,13 @@ export http_proxy=http://127.0.0.1:$vendor_port
 export PATH="$root/stubs:$PATH"
 # The watermark's font simhei.ttf and the default output folder C:\Videos\ (C:/Videos/ once the
 # ffmpeg stand-in maps it) belong in the working folders of the program and of the tests.
-for dir in "$root/002_VideoConverterTool/src/bin/Debug/net48" "$root/tests/VideoConverterTool.Tests/bin/Debug/net48"; do
+for dir in "$root/VideoConverterTool/bin/Debug/net48" "$root/tests/VideoConverterTool.Tests/bin/Debug/net48"; do
   ln -sf /usr/share/fonts/truetype/wqy/wqy-zenhei.ttc "$dir/simhei.ttf"
   mkdir -p "$dir/C:/Videos"
 done
 if [ "${1:-}" = test ]; then
   dotnet test "$root/VideoConverterTool.slnx" --no-build -nologo "${@:2}"
 else
-  cd "$root/002_VideoConverterTool/src/bin/Debug/net48"
+  cd "$root/VideoConverterTool/bin/Debug/net48"
   mono VideoConverterTool.exe
 fi
