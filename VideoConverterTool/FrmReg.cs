@@ -52,11 +52,11 @@ namespace VideoConverterTool
                     MessageBox.Show("注册码错误！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 // This is skipped when an exception is thrown; only the error log is posted then.
-                WebApi.PostInfoLog("FrmReg-btnReg_Click", 1, 0x371);
+                WebApi.PostInfoLog("FrmReg-btnReg_Click", 1, (int)EnmErrorLogSoftType.Converter);
             }
             catch (Exception exception)
             {
-                WebApi.PostErrorLog("FrmReg-btnReg_Click", exception.ToString(), 1, 0x2a9);
+                WebApi.PostErrorLog("FrmReg-btnReg_Click", exception.ToString(), 1, (int)EnmErrorLogSoftType.Compressor);
             }
         }
 
@@ -64,7 +64,7 @@ namespace VideoConverterTool
         {
             base.Close();
             // Close does not end this method, so the log is still posted after the form closes.
-            WebApi.PostInfoLog("FrmReg-btnTrial_Click", 1, 0x371);
+            WebApi.PostInfoLog("FrmReg-btnTrial_Click", 1, (int)EnmErrorLogSoftType.Converter);
         }
 
         protected override void Dispose(bool disposing)
@@ -84,7 +84,7 @@ namespace VideoConverterTool
             // form shows without waiting for them.
             this.pbzfb.ImageLocation = "http://zentarel.example/pic/vzfb.jpg";
             this.pbwx.ImageLocation = "http://zentarel.example/pic/vwx.jpg";
-            WebApi.PostInfoLog("FrmReg-FrmReg_Load", 1, 0x371);
+            WebApi.PostInfoLog("FrmReg-FrmReg_Load", 1, (int)EnmErrorLogSoftType.Converter);
         }
 
         private void InitializeComponent()
@@ -215,7 +215,7 @@ namespace VideoConverterTool
         private void pbqqOnline_Click(object sender, EventArgs e)
         {
             LinkHanders.StartQQTalk();
-            WebApi.PostInfoLog("FrmReg-pbqqOnline_Click", 1, 0x371);
+            WebApi.PostInfoLog("FrmReg-pbqqOnline_Click", 1, (int)EnmErrorLogSoftType.Converter);
         }
     }
 }
