@@ -22,7 +22,7 @@ namespace Common.Utils
                 }
             }
 
-            return cpuInfo.ToString();
+            return cpuInfo;
         }
 
         public static string GetHDid()
